@@ -297,7 +297,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.Dap
         string.Format("Dap_Read_{0}", signalName) :
         string.Format("Dap_Write_{0}", signalName);
 
-      signal.DapAccessMethod = direction == EnumDirection.INPUT ? EnumDapAccessMethod.Read : EnumDapAccessMethod.Write;
+      signal.DapAccessMethod = direction == EnumDirection.INPUT ? EnumDapAccessMethod.ReadByReference : EnumDapAccessMethod.WriteByReference;
       return signal;
     }
     #endregion
