@@ -76,5 +76,165 @@ namespace DapPlugin.Tests
             Assert.Equal("/Dap/IoPoints/Slow/Slow_Write/Lamps", Port("Lamps").SignalPort);
             Assert.Contains("103-180-1011: IoHwAb", messages);
         }
+
+        [Fact]
+        public void ClientServerSignalsTakeTheFirstArgument()
+        {
+            Generate();
+            var voltage = Signal("/Dap/IoPoints/Fast/Fast_Read/Voltage");
+            Assert.Equal(("Dap_Read_Voltage", EnumDapBaseType.sint16, (long?)null, (string)null),
+                (voltage.DapAccessFunctionName, voltage.DapBaseType, voltage.DapArraySize, voltage.DapUnit));
+
+            var argument = ((OperationValue)iohw.GetReferenceTarget("/Interfaces/Adc/ReadVoltage")).Arguments[0];
+            argument.Scaling = new ScalingValue { Unit = new UnitValue { DisplayName = "V" } };
+            argument.ArrayWidth = 2;
+            Generate();
+            voltage = Signal("/Dap/IoPoints/Fast/Fast_Read/Voltage");
+            Assert.Equal((EnumDapBaseType.float64, (long?)2, "V"), (voltage.DapBaseType, voltage.DapArraySize, voltage.DapUnit));
+        }
+
+        [Fact]
+        public void RegenerationKeepsTheConfigurationAndDropsWhatIsGone()
+        {
+            Generate();
+            var first = Snapshot();
+            var speed = Signal("/Dap/IoPoints/Fast/Fast_Read/VehicleSpeed");
+            Generate();
+            Assert.Equal(first, Snapshot());
+            Assert.Same(speed, Signal("/Dap/IoPoints/Fast/Fast_Read/VehicleSpeed"));
+
+            iohw.IoHwAbSignal.SenderReceiver.Remove(Port("Lamps"));
+            Port("VehicleSpeed").SignalPort = "/Dap/IoPoints/Old/Old_Read/VehicleSpeed";
+            Generate();
+            Assert.Null(dap.GetReferenceTarget("/Dap/IoPoints/Slow"));
+            Assert.Equal("/Dap/IoPoints/Fast/Fast_Read/VehicleSpeed", Port("VehicleSpeed").SignalPort);
+            Assert.NotNull(Signal("/Dap/IoPoints/Fast/Fast_Read/VehicleSpeed"));
+        }
+
+        /// <summary>Each generated container with its values, and each reference written back, sorted.</summary>
+        private List<string> Snapshot()
+        {
+            var lines = new List<string>();
+            foreach (var context in dap.DapContext)
+            {
+                lines.Add(context.GetName() + " " + context.DapContextKind);
+                foreach (var group in context.DapGroup)
+                {
+                    lines.Add(string.Join("|", ((ContainerBase)group).GetQualifiedName(false), group.DapEntryFunctionName, group.DapExitFunctionName, group.DapOsTaskRef));
+                    lines.AddRange(group.DapBlock.SelectMany(block => block.DapSignal).Select(signal => string.Join("|",
+                        ((ContainerBase)signal).GetQualifiedName(false), signal.DapAccessFunctionName, signal.DapAccessMethod, signal.DapBaseType,
+                        signal.DapArraySize, signal.DapUnit, signal.DapInitValue, signal.Description)));
+                }
+            }
+            lines.AddRange(iohw.IoHwAbSignal.SenderReceiver.Select(port => port.SignalPort));
+            lines.AddRange(iohw.IoHwAbSignal.ClientServer.Select(port => port.SignalPort));
+            lines.AddRange(rte.RteIntervention.RteInterventionService.SelectMany(service => new[]
+                { service.RteInterventionServiceInput.DataAccessPoint[0].DapSignalRef, service.RteInterventionServiceOutput.DataAccessPoint[0].DapSignalRef }));
+            lines.AddRange(rte.RteIntervention.RteInterventionServiceEnable.Select(enable => enable.DapSignalRef));
+            lines.Sort(StringComparer.Ordinal);
+            return lines;
+        }
+
+        [Fact]
+        public void WithoutIoHwAbTheIoPointsContextGoes()
+        {
+            Generate();
+            string messages = Generate(rte, null);
+            Assert.DoesNotContain(dap.DapContext, context => context.DapContextKind == EnumDapContextKind.IoPoints);
+            Assert.Contains("Information DapPlugin 103-180-1005:", messages);
+        }
+
+        [Fact]
+        public void SignalGroupRules()
+        {
+            // A group without an OS task is warned about and still created
+            var speed = Port("VehicleSpeed");
+            speed.SignalGroupRef = "/IoHwAb/Missing";
+            speed.SignalPort = "/Dap/IoPoints/Old/Old_Read/VehicleSpeed";
+            string messages = Generate();
+            Assert.Contains("Warning DapPlugin 103-180-1006: Slow, ", messages);
+            Assert.Null(((IDapGroup)dap.GetReferenceTarget("/Dap/IoPoints/Slow")).DapOsTaskRef);
+
+            // A port whose group does not resolve gets no signal, and its stale link is cleared
+            Assert.DoesNotContain(dap.DapContext[0].DapGroup.SelectMany(group => group.DapBlock).SelectMany(block => block.DapSignal),
+                signal => signal.GetName() == "VehicleSpeed");
+            Assert.Equal(string.Empty, speed.SignalPort);
+        }
+
+        [Fact]
+        public void InterventionServicesBecomeTestPoints()
+        {
+            var status = (DataElementValue)rte.GetReferenceTarget("/Interfaces/VehicleStatus/Status");
+            status.DataType.Elements.Add(new DataElementValue { Name = "Odometer", DataType = new DataTypeValue { BaseType = BaseTypeKind.UInt64 } });
+            Generate();
+
+            const string serviceDescription = "StatusService:\n\nOverrides the vehicle status.";
+            var speedIn = Signal("/Dap/TestPoints/Default/StatusService_In/StatusService_In_Speed");
+            Assert.Equal(("Dap_Read_StatusService_In_Speed", EnumDapAccessMethod.ReadByReference, EnumDapBaseType.float64, "km/h", "3"),
+                (speedIn.DapAccessFunctionName, speedIn.DapAccessMethod, speedIn.DapBaseType, speedIn.DapUnit, speedIn.DapInitValue));
+            Assert.Equal("Generated as input signal for intervention service " + serviceDescription, speedIn.Description);
+            var gearOut = Signal("/Dap/TestPoints/Default/StatusService_Out/StatusService_Out_Gear");
+            Assert.Equal(("Dap_Write_StatusService_Out_Gear", EnumDapAccessMethod.WriteByReference, EnumDapBaseType.sint8),
+                (gearOut.DapAccessFunctionName, gearOut.DapAccessMethod, gearOut.DapBaseType));
+            Assert.Equal("Generated as output signal for intervention service " + serviceDescription, gearOut.Description);
+            Assert.Equal(EnumDapBaseType.uint8, Signal("/Dap/TestPoints/Default/StatusService_In/StatusService_In_Odometer").DapBaseType);
+
+            var service = rte.RteIntervention.RteInterventionService[0];
+            Assert.Equal("/Dap/TestPoints/Default/StatusService_In", service.RteInterventionServiceInput.DataAccessPoint[0].DapSignalRef);
+            Assert.Equal("/Dap/TestPoints/Default/StatusService_Out", service.RteInterventionServiceOutput.DataAccessPoint[0].DapSignalRef);
+
+            var enable = Signal("/Dap/TestPoints/Default/Default_Read/StatusEnable_In");
+            Assert.Equal((EnumDapBaseType.boolean, "0", (long?)null), (enable.DapBaseType, enable.DapInitValue, enable.DapArraySize));
+            Assert.Equal("Generated for service enable input StatusEnable for service " + serviceDescription, enable.Description);
+            Assert.Equal("/Dap/TestPoints/Default/Default_Read/StatusEnable_In", rte.RteIntervention.RteInterventionServiceEnable[0].DapSignalRef);
+        }
+
+        [Fact]
+        public void WithoutRteOrInterventionThereAreNoTestPoints()
+        {
+            Assert.Contains("Information DapPlugin 103-180-1011: Rte", Generate());
+
+            Assert.Contains("Information DapPlugin 103-180-1009:", Generate(null, iohw));
+            Assert.DoesNotContain(dap.DapContext, context => context.DapContextKind == EnumDapContextKind.TestPoints);
+
+            Generate();
+            rte.RteIntervention.RteInterventionEnabled = false;
+            string messages = Generate();
+            Assert.DoesNotContain(dap.DapContext, context => context.DapContextKind == EnumDapContextKind.TestPoints);
+            Assert.DoesNotContain("1009", messages);
+        }
+
+        [Fact]
+        public void TheFirstOfTwoContextsOfAKindIsReused()
+        {
+            dap.DapContext.AddNew("First").DapContextKind = EnumDapContextKind.IoPoints;
+            dap.DapContext.AddNew("Second").DapContextKind = EnumDapContextKind.IoPoints;
+            string messages = Generate();
+            Assert.Contains("Warning DapPlugin 103-180-1007: IoPoints, First", messages);
+            Assert.NotNull(Signal("/Dap/First/Fast/Fast_Read/VehicleSpeed"));
+        }
+
+        [Fact]
+        public void InitValueTexts()
+        {
+            var generator = new DapGenerator(dap, rte, configuration, iohw);
+            Assert.Equal("1,2.5", generator.InitValueText(new[] { 1, 2.5 }));
+            Assert.Equal(string.Empty, generator.InitValueText((double[])null));
+
+            var array = new ArrayConstantValue();
+            array.Portions.Add(new ArrayConstantPortion { PortionValue = new ConstantValue { ValueAsString = "1" } });
+            array.Portions.Add(null);
+            array.Portions.Add(new ArrayConstantPortion());
+            array.Portions.Add(new ArrayConstantPortion { PortionValue = new ConstantValue { ValueAsString = "2" } });
+            Assert.Equal("1, 2", generator.InitValueText(array));
+            Assert.Equal("StatusInit", generator.InitValueText(new ComplexConstantValue { Name = "StatusInit", ValueAsString = "{}" }));
+            Assert.Equal("7", generator.InitValueText(new ConstantValue { Name = "Seven", ValueAsString = "7" }));
+        }
+
+        [Fact]
+        public void GenerateDapConfigReturnsTheModulesPassedIn()
+        {
+            Assert.Equal(new IModule[] { dap, iohw }, DapGenerator.GenerateDapConfig(configuration, dap, null, iohw));
+        }
     }
 }
