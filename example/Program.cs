@@ -123,7 +123,6 @@ namespace DapExample
             service.RteInterventionServiceOutput.DataAccessPoint.AddNew("DataAccessPoint");
 
             return (configuration, configuration.AddModule<IDap>("Dap"), rte, iohw);
-
         }
     }
 }
