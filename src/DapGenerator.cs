@@ -117,11 +117,11 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.Dap
 
         if (!string.IsNullOrEmpty(service.RteInterventionServiceEnableRef))
         {
-          // Collected so the enable signal below can name the service it switches; a second
-          // service with the same enable would make Add throw.
+          // Collected so the enable signal below can name the service it switches; where several
+          // services share an enable, the first one is named.
           IRteInterventionServiceEnable enable = ((IModule)rte).GetReferenceTarget(service.RteInterventionServiceEnableRef) as IRteInterventionServiceEnable;
           if (enable != null)
-            enableMapping.Add(enable, service);
+            enableMapping.TryAdd(enable, service);
         }
 
         if (service.RteInterventionServiceInput.NullableChoiceRteInterventionServiceInput == EnumRteInterventionServiceInput.Signal)
@@ -490,9 +490,9 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.Dap
         for (int i = 0; i < initValue.Length; i++)
         {
           if (i == 0)
-            initValueText += initValue[i].ToString();
+            initValueText += initValue[i].ToString(System.Globalization.CultureInfo.InvariantCulture);
           else
-            initValueText += "," + initValue[i].ToString();
+            initValueText += "," + initValue[i].ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
       }
       return initValueText;
@@ -579,12 +579,15 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.Dap
                     if (service != null)
                     {
                       // Input and output results are combined with OR so either direction keeps
-                      // the signal.
+                      // the signal. A service's reference names its block, so each of its current
+                      // signals is checked under that block.
                       if (service.RteInterventionServiceInput.NullableChoiceRteInterventionServiceInput == EnumRteInterventionServiceInput.Signal)
-                        referenced |= CheckReference(signalName, service.RteInterventionServiceInput.DataAccessPoint[0].DapSignalRef);
+                        referenced |= RteInterventionHelper.GetInterventionServiceSignals(this.rte, service, RteInterventionHelper.GetInterventionServiceInputName(this.rte, service))
+                          .Any(info => CheckReference(signalName, service.RteInterventionServiceInput.DataAccessPoint[0].DapSignalRef + "/" + info.Name));
 
                       if (service.RteInterventionServiceOutput.NullableChoiceRteInterventionServiceOutput == EnumRteInterventionServiceOutput.Signal)
-                        referenced |= CheckReference(signalName, service.RteInterventionServiceOutput.DataAccessPoint[0].DapSignalRef);
+                        referenced |= RteInterventionHelper.GetInterventionServiceSignals(this.rte, service, RteInterventionHelper.GetInterventionServiceOutputName(this.rte, service))
+                          .Any(info => CheckReference(signalName, service.RteInterventionServiceOutput.DataAccessPoint[0].DapSignalRef + "/" + info.Name));
                     }
                     if (enable != null)
                     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using torneTec.CmnEcuConfigBaseServices;
@@ -99,13 +100,17 @@ namespace DapPlugin.Tests
             Generate();
             var first = Snapshot();
             var speed = Signal("/Dap/IoPoints/Fast/Fast_Read/VehicleSpeed");
+            var speedIn = Signal("/Dap/TestPoints/Default/StatusService_In/StatusService_In_Speed");
             Generate();
             Assert.Equal(first, Snapshot());
             Assert.Same(speed, Signal("/Dap/IoPoints/Fast/Fast_Read/VehicleSpeed"));
+            Assert.Same(speedIn, Signal("/Dap/TestPoints/Default/StatusService_In/StatusService_In_Speed"));
 
             iohw.IoHwAbSignal.SenderReceiver.Remove(Port("Lamps"));
             Port("VehicleSpeed").SignalPort = "/Dap/IoPoints/Old/Old_Read/VehicleSpeed";
+            ((DataElementValue)rte.GetReferenceTarget("/Interfaces/VehicleStatus/Status")).DataType.Elements.RemoveAt(1);
             Generate();
+            Assert.Null(dap.GetReferenceTarget("/Dap/TestPoints/Default/StatusService_In/StatusService_In_Gear"));
             Assert.Null(dap.GetReferenceTarget("/Dap/IoPoints/Slow"));
             Assert.Equal("/Dap/IoPoints/Fast/Fast_Read/VehicleSpeed", Port("VehicleSpeed").SignalPort);
             Assert.NotNull(Signal("/Dap/IoPoints/Fast/Fast_Read/VehicleSpeed"));
@@ -166,6 +171,8 @@ namespace DapPlugin.Tests
         {
             var status = (DataElementValue)rte.GetReferenceTarget("/Interfaces/VehicleStatus/Status");
             status.DataType.Elements.Add(new DataElementValue { Name = "Odometer", DataType = new DataTypeValue { BaseType = BaseTypeKind.UInt64 } });
+            // A second service on the same enable leaves the enable naming the first
+            rte.RteIntervention.RteInterventionService.AddNew("SecondService").RteInterventionServiceEnableRef = "/Rte/RteIntervention/StatusEnable";
             Generate();
 
             const string serviceDescription = "StatusService:\n\nOverrides the vehicle status.";
@@ -218,7 +225,16 @@ namespace DapPlugin.Tests
         public void InitValueTexts()
         {
             var generator = new DapGenerator(dap, rte, configuration, iohw);
-            Assert.Equal("1,2.5", generator.InitValueText(new[] { 1, 2.5 }));
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("") { NumberFormat = { NumberDecimalSeparator = "," } };
+            try
+            {
+                Assert.Equal("1,2.5", generator.InitValueText(new[] { 1, 2.5 }));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
             Assert.Equal(string.Empty, generator.InitValueText((double[])null));
 
             var array = new ArrayConstantValue();
