@@ -287,9 +287,9 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.Dap
       if (reference != null && !signal.Equals(reference))
       {
         ContainerBase referenceContainer = reference as ContainerBase;
-        var block2 = (referenceContainer.Parent as IDapBlock) ?? ((referenceContainer.Parent as IContainerSource).Parent as IDapBlock);
-        if (block2 != null)
-          block2.DapSignal.Remove(reference as IDapSignal);
+        var referenceBlock = (referenceContainer.Parent as IDapBlock) ?? ((referenceContainer.Parent as IContainerSource).Parent as IDapBlock);
+        if (referenceBlock != null)
+          referenceBlock.DapSignal.Remove(reference as IDapSignal);
       }
 
       // Set signal props
