@@ -119,7 +119,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.Dap
         {
           // Collected so the enable signal below can name the service it switches; where several
           // services share an enable, the first one is named.
-          IRteInterventionServiceEnable enable = ((IModule)rte).GetReferenceTarget(service.RteInterventionServiceEnableRef) as IRteInterventionServiceEnable;
+          IRteInterventionServiceEnable enable = rte.GetReferenceTarget(service.RteInterventionServiceEnableRef) as IRteInterventionServiceEnable;
           if (enable != null)
             enableMapping.TryAdd(enable, service);
         }
@@ -395,7 +395,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.Dap
         // Get data element
         if (isSenderReceiver)
         {
-          string refString = (string)receiver.DataElementRef[0];
+          string refString = receiver.DataElementRef[0];
           DataElementValue dataElement = iohw.GetReferenceTarget(refString) as DataElementValue;
           if (dataElement != null)
           {
@@ -426,7 +426,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.Dap
         }
         else
         {
-          string refString = (string)server.OperationRef[0];
+          string refString = server.OperationRef[0];
           OperationValue operation = iohw.GetReferenceTarget(refString) as OperationValue;
           if (operation != null && operation.Arguments.Count > 0)
           {
